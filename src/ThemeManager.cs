@@ -108,12 +108,12 @@ namespace ZALRIREN.Framework.ThemeManagement
                     throw new Exception(string.Format("注册的 name 为 {0}，而提供的主题对象的 name 为 {1}", provider.Name, theme.Name));
                 }
 
-                // Added only after validation, so a provider that throws or returns a bad theme
-                // leaves no partial registration.
+                // Added only after validation and loading, so a provider that throws, returns a bad
+                // theme or whose source fails to load leaves no partial registration.
+                var entity = new ThemeEntity(theme.Name, theme.ThemeType, theme.Source);
                 _providers.Add(provider.Name, provider);
 
                 ThemeDictionary td = TryGetOrAddThemeDictionary(CurrentTheme);
-                var entity = new ThemeEntity(theme.Name, theme.ThemeType, theme.Source);
                 td.MergedDictionaries.Add(entity);
             }
         }
@@ -197,13 +197,14 @@ namespace ZALRIREN.Framework.ThemeManagement
                     return;
                 }
 
+                // Built before the old theme is removed, so a null theme or a source that fails to
+                // load throws with the old dictionary and CurrentTheme left as they were.
+                IEnumerable<ThemeEntity> entities = _providers.Select(pair => pair.Value.ProvideTheme(themeType))
+                                                              .Select(theme => new ThemeEntity(theme.Name, theme.ThemeType, theme.Source))
+                                                              .ToList();
+
                 // 重建主题，销毁先前主题及该主题下所有子元素，创建新主题并使之生效
                 ThemeDictionary td = RebuildThemeDictionary(themeType);
-
-                // Deferred query: ProvideTheme runs during the loop below; a null theme throws
-                // partway, leaving the new dictionary partly filled and CurrentTheme unchanged.
-                IEnumerable<ThemeEntity> entities = _providers.Select(pair => pair.Value.ProvideTheme(themeType))
-                                                              .Select(theme => new ThemeEntity(theme.Name, theme.ThemeType, theme.Source));
 
                 foreach (ThemeEntity entity in entities)
                 {
