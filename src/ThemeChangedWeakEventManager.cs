@@ -58,8 +58,8 @@ namespace ZALRIREN.Framework.ThemeManagement
                 throw new ArgumentNullException("handler");
             }
 
-            // Removing a handler that was never added is passed to the base manager unchanged; the
-            // shown code adds no check of its own.
+            // Removing a handler that was never added is passed to the base manager unchanged; this
+            // manager adds no check of its own.
             CurrentManager.ProtectedRemoveHandler(source, handler);
         }
 
